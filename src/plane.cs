@@ -689,6 +689,20 @@ public partial class plane : MonoBehaviour {
 			}
 		}
 	}
+	/// <summary>
+	/// isHit when a box of hitBoxList has ishit; point is that box's position.
+	/// </summary>
+	void IsHitSomeThing(out bool isHit,out Vector3 point){
+		isHit = false;
+		point = transform.position;
+		for(int i = 0;i < hitBoxList.Length;i++){
+			if(hitBoxList[i].ishit){
+				isHit = true;
+				point = hitBoxList[i].transform.position;
+				return;
+			}
+		}
+	}
 	public GameObject dan;
 	public FireCube firecube;
 	/// <summary>
