@@ -1,36 +1,20 @@
 using UnityEngine;
 
 /// <summary>
-/// Win menu, hidden at Start by shrinking it to zero scale; it pops in when the last target is
-/// over.
+/// Win menu: hidden at Start and with retry and level-select buttons, as GameOverMenu; it pops in
+/// when the last target is over.
 /// </summary>
-public class WinMenu : MonoBehaviour {
-    public GameObject menu;
-    public tk2dButton levelSelectButton;
-    public tk2dButton reTryButton;
-    bool isShow = false;
-	// Use this for initialization
-	void Start () {
-        this.transform.localScale= new Vector3(0,0,0);
-        reTryButton.ButtonPressedEvent += OnRetry;
-        levelSelectButton.ButtonPressedEvent += OnLevelSelect;
-	}
-
-    void OnLevelSelect(tk2dButton evt) {
-        SceneCtrl.LoadPage( "LevelSelect");
-    }
-    void OnRetry(tk2dButton evt) {
-        Application.LoadLevel("Loading");
-    }
+public class WinMenu : GameOverMenu {
+    bool isWin = false;
 
     /// <summary>
     /// Only the first call does anything; later calls return at once.
     /// </summary>
     public void Show() {
-        if (isShow) {
+        if (isWin) {
             return;
         }
-        isShow = true;
+        isWin = true;
         SoundEffect.PlayEffect("ps_Win");
         GameData.isStop = true;
 

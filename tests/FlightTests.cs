@@ -52,6 +52,9 @@ public class FlightTests
 		Assert.Equal("landing", Game.Plane.state);
 		Assert.Equal(Vector3.one, Game.Scale("winPanel"));
 		Assert.Contains("ps_Win", Game.log.ToString());
+		plane landed = Game.Plane;
+		Game.Play("tap winRetryButton\nwait 0.1");
+		Assert.NotSame(landed, Game.Plane);
 	}
 
 	[Fact]

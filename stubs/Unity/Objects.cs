@@ -66,7 +66,6 @@ namespace UnityEngine
 		/// <summary>True for a prefab or asset: it is not in the scene and gets no messages.</summary>
 		internal bool asset;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -128,7 +127,6 @@ namespace UnityEngine
 			}
 			foreach (Transform child in transform.children) child.gameObject.Collect(found);
 		}
-		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 		public void SendMessage(string methodName, object value)
 		{
 			foreach (Component c in components.ToArray()) Engine.Send(c, methodName, value);
@@ -178,7 +176,6 @@ namespace UnityEngine
 		public Camera camera { get { return gameObject.camera; } }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 
 		internal object MemberwiseCloneComponent()
 		{
