@@ -75,7 +75,7 @@ public class CallTests
 	[Fact]
 	public void SavedSettingsAreReadWrittenAndObeyed()
 	{
-		File.WriteAllText(PlayerPrefs.file, "GameMusic=True\nGameSound=true\nlevelstars1=3\nlevelstars20=4\nlevelstars21=9\n");
+		File.WriteAllText(Game.Prefs, "GameMusic=True\nGameSound=true\nlevelstars1=3\nlevelstars20=4\nlevelstars21=9\n");
 		GameData.LoadData();
 		Assert.True(GameData.isMusicOn);
 		Assert.False(GameData.isSoundOn);
@@ -86,11 +86,11 @@ public class CallTests
 		Assert.Equal("False", PlayerPrefs.GetString("GameMusic", null));
 		Assert.Equal("True", PlayerPrefs.GetString("GameSound", null));
 		Assert.Equal(7, PlayerPrefs.GetInt("allstars", 0));
-		File.WriteAllText(PlayerPrefs.file, "");
+		File.WriteAllText(Game.Prefs, "");
 		GameData.LoadData();
 		Assert.True(GameData.isMusicOn && GameData.isSoundOn);
 
-		File.WriteAllText(PlayerPrefs.file, "GameSound=False\n");
+		File.WriteAllText(Game.Prefs, "GameSound=False\n");
 		Game.Load("Loading");
 		Game.Play(Game.TakeOff);
 		Game.Plane.DestoryPlane();
@@ -98,12 +98,12 @@ public class CallTests
 		Assert.Contains("AudioSource.Play music", Game.log.ToString());
 		Assert.DoesNotContain("AudioSource.Play fly", Game.log.ToString());
 		Assert.DoesNotContain("ps_", Game.log.ToString());
-		File.WriteAllText(PlayerPrefs.file, "GameMusic=False\n");
+		File.WriteAllText(Game.Prefs, "GameMusic=False\n");
 		Game.Load("Loading");
 		Game.Play("wait 0.1");
 		Assert.DoesNotContain("AudioSource.Play music", Game.log.ToString());
 		Assert.Contains("AudioSource.Play fly", Game.log.ToString());
-		File.WriteAllText(PlayerPrefs.file, "");
+		File.WriteAllText(Game.Prefs, "");
 	}
 
 	[Fact]

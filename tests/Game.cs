@@ -12,6 +12,7 @@ static class Game
 {
 	public static readonly IWebProxy NoAdServer = new WebProxy("http://127.0.0.1:9");
 	public static StringWriter log;
+	public static readonly string Prefs = Path.GetTempFileName();
 	public const string TakeOff = "touch 1 700 100\ntouch 1 700 140\nwait 7.2\nlift 1\n";
 	public const string Forward = "touch 2 80 48\ntouch 2 80 98\n";
 	public const string Climb = "touch 1 700 100\ntouch 1 700 140\nwait 2\nlift 1\n";
@@ -21,7 +22,7 @@ static class Game
 	{
 		Scenes.Register();
 		HttpClient.DefaultProxy = NoAdServer;
-		PlayerPrefs.file = Path.GetTempFileName();
+		PlayerPrefs.file = Prefs;
 	}
 
 	public static void Load(string scene)
