@@ -77,7 +77,7 @@ namespace UnityEngine
 			{
 				foreach (Component c in g.components.ToArray())
 				{
-					if (c.destroyed || !c.started || (c is Behaviour && !((Behaviour)c).enabled)) continue;
+					if (c.destroyed || !c.started) continue;
 					Send(c, message, null);
 				}
 			}
@@ -376,7 +376,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>No sound card: Play logs the clip's name.</summary>
-	public class AudioSource : Behaviour
+	public class AudioSource : Component
 	{
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;

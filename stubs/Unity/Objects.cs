@@ -215,12 +215,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Behaviour : Component
-	{
-		public bool enabled = true;
-	}
-
-	public class MonoBehaviour : Behaviour
+	public class MonoBehaviour : Component
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public static void print(object message) { Debug.Log(message); }
@@ -280,7 +275,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>Orthographic, one world unit a pixel, its centre at the middle of the screen.</summary>
-	public class Camera : Behaviour
+	public class Camera : Component
 	{
 		/// <summary>The camera on this object or the nearest one above it, which shows it.</summary>
 		public static Camera Above(Transform t)
