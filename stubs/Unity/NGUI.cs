@@ -9,8 +9,7 @@ public class UIButtonColor : MonoBehaviour
 	bool Hit(Vector2 screen)
 	{
 		BoxCollider box = GetComponent<BoxCollider>();
-		Camera view = Camera.Above(transform);
-		return box != null && view != null && box.ContainsFlat(view.ScreenToWorldPoint(screen));
+		return box != null && box.HitOnScreen(Camera.Above(transform), screen);
 	}
 
 	void Update()

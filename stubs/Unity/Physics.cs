@@ -53,10 +53,11 @@ namespace UnityEngine
 				return new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z));
 			}
 		}
-		/// <summary>Whether a point lies inside the box, seen flat along z (as a camera sees it).</summary>
-		public bool ContainsFlat(Vector3 p)
+		/// <summary>Whether a screen point falls on the box as the camera shows it (flat along z).</summary>
+		public bool HitOnScreen(Camera view, Vector2 screen)
 		{
-			Vector3 c = Center, h = Half;
+			if (view == null) return false;
+			Vector3 p = view.ScreenToWorldPoint(screen), c = Center, h = Half;
 			return Math.Abs(p.x - c.x) < h.x && Math.Abs(p.y - c.y) < h.y;
 		}
 	}

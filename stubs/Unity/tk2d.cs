@@ -20,7 +20,7 @@ public class tk2dButton : MonoBehaviour
 	bool Hit(Vector2 screen)
 	{
 		BoxCollider box = GetComponent<BoxCollider>();
-		return box != null && viewCamera != null && box.ContainsFlat(viewCamera.ScreenToWorldPoint(screen));
+		return box != null && box.HitOnScreen(viewCamera, screen);
 	}
 
 	// After the frame's Updates, as the plug-in's own press handling runs.
