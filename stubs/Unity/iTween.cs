@@ -2,6 +2,7 @@
 // object as a component and end exactly on their target; keys are read case-insensitively.
 using System;
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 public class iTween : MonoBehaviour
@@ -28,18 +29,21 @@ public class iTween : MonoBehaviour
 	public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, "scale", args); }
 	public static void StopByName(GameObject target, string name)
 	{
-		foreach (iTween t in target.GetComponentsInChildren<iTween>())
+		foreach (iTween t in Tweens(target))
 		{
-			if (t.gameObject == target && t.tweenName == name) Destroy(t);
+			if (t.tweenName == name) Destroy(t);
 		}
 	}
+
+	/// <summary>The tweens running on the object itself, not on its children.</summary>
+	static iTween[] Tweens(GameObject target) { return target.components.OfType<iTween>().ToArray(); }
 
 	/// <summary>A new tween of the same kind on an object replaces the running one.</summary>
 	static void Launch(GameObject target, string kind, Hashtable args)
 	{
-		foreach (iTween t in target.GetComponentsInChildren<iTween>())
+		foreach (iTween t in Tweens(target))
 		{
-			if (t.gameObject == target && t.kind == kind) Destroy(t);
+			if (t.kind == kind) Destroy(t);
 		}
 		iTween tween = target.AddComponent<iTween>();
 		tween.kind = kind;
