@@ -214,15 +214,15 @@ public class FlyUICtrl : MonoBehaviour {
 			barState.x = 0;
 			barState.y = 0;
 			Vector3 pos = ctrlBar.gameObject.transform.position;
-			if(pos.y!=barZero){
+			if(pos.y!=barZero || pos.x!=barXZero){
 				if(pos.y>barZero){
-					pos.y -= Time.deltaTime *200;
+					pos.y = Mathf.Max(barZero, pos.y - Time.deltaTime *200);
 				}if(pos.y<barZero){
-					pos.y += Time.deltaTime *200;
+					pos.y = Mathf.Min(barZero, pos.y + Time.deltaTime *200);
 				}if(pos.x>barXZero){
-					pos.x -= Time.deltaTime *200;
+					pos.x = Mathf.Max(barXZero, pos.x - Time.deltaTime *200);
 				}if(pos.x<barXZero){
-					pos.x += Time.deltaTime *200;
+					pos.x = Mathf.Min(barXZero, pos.x + Time.deltaTime *200);
 				}
 				ctrlBar.gameObject.transform.position = pos;
 			}

@@ -135,6 +135,7 @@ public class GameHelp : MonoBehaviour {
 		// Release always snaps to the nearest page, even after a tap.
 		if(Input.GetMouseButtonUp(0)){
 			isTouch = false;
+			isMoving = false;
 			delayTime = 0.2f;
 			ActiveNeastPage();
 		}

@@ -42,15 +42,21 @@ public class houseadnew : UIButtonColor
 		print(" loadhttp://mads.welbevel.com/md.request.php?s="+bannerid+"&o=YOUR_PUBLISHER_ID&rt=android_app&u=Mozilla&o2=null&t=0&connection_type=null&listads=&c.mraid=1&sdk=banner&u_wv=MozillaAndroid");
 		WWW www = new WWW("http://mads.welbevel.com/md.request.php?s="+bannerid+"&o=YOUR_PUBLISHER_ID&rt=android_app&u=Mozilla&o2=null&t=0&connection_type=null&listads=&c.mraid=1&sdk=banner&u_wv=MozillaAndroid");
 		yield return www;
-		// The reply is split on "-vg-". Part 1 is the click URL and part 2 is the image URL, so at
-		// least three parts are needed.
+		// The reply is split on "-vg-". Part 1 is the click URL and part 2 is the image URL, so a
+		// failed request or a reply of fewer than three parts loads no banner.
 		string[] arr = www.text.Split(new string[]{"-vg-"},StringSplitOptions.None);
+		if(www.error != null || arr.Length < 3){
+			yield break;
+		}
 
 		bannerurl = arr[1].ToString();
 	
 		www = new WWW(arr[2].ToString());
 		// LoadImageIntoTexture replaces the 300x250 placeholder with the downloaded image's size.
-		bannerimg = new Texture2D(300, 250, TextureFormat.ARGB32,false);
+		// Each new banner reuses the first one's texture.
+		if(bannerimg == null){
+			bannerimg = new Texture2D(300, 250, TextureFormat.ARGB32,false);
+		}
 		yield return www;
 		www.LoadImageIntoTexture(bannerimg);
 

@@ -247,6 +247,12 @@ public partial class plane : MonoBehaviour {
 		
 		if(uiCamera.barState.y == 1){
 			flySpeed += flyASpeed * Time.deltaTime;
+			
+			fw1.motorTorque = fmoto;
+			fw2.motorTorque = fmoto;
+			
+			fw1.brakeTorque = 0;
+			fw2.brakeTorque = 0;
 		}
 		
 		if(uiCamera.barState.y == -1){
@@ -577,8 +583,8 @@ public partial class plane : MonoBehaviour {
 			LandingCtrl();
 
 			// For example, maxAngle 30, flySpeedMax 60 and speed 30 give a steering limit of 15
-			// degrees.
-			nowMaxAngle = maxAngle * (1 - rigidbody.velocity.magnitude / flySpeedMax);
+			// degrees. At flySpeedMax or faster the limit is 0.
+			nowMaxAngle = maxAngle * Mathf.Clamp01(1 - rigidbody.velocity.magnitude / flySpeedMax);
 			
 			// Without throttle, ground speed drops by flyASpeed per second. At zero, all attitude
 			// values are cleared.

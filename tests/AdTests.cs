@@ -45,6 +45,13 @@ public class AdTests
 			Assert.DoesNotContain("OpenURL", Game.log.ToString());
 		}
 		finally { server.Stop(); HttpClient.DefaultProxy = Game.NoAdServer; }
+
+		// With no ad server, the game over and a tap on the empty banner go on without an exception.
+		Game.Load("Loading");
+		Game.Mission.time = 0.1f;
+		Game.Play("wait 0.3\ntap banner\nwait 0.1");
+		Assert.Contains("failed", Game.log.ToString());
+		Assert.DoesNotContain("Exception", Game.log.ToString());
 	}
 
 	[Fact]

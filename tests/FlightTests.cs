@@ -24,6 +24,18 @@ public class FlightTests
 		Assert.Equal(((int)p.transform.position.y).ToString(), Game.Get<tk2dTextMesh>("heightText").text);
 		Assert.True(Game.Mission.time < 170);
 		Assert.Equal("Time:" + (int)Game.Mission.time + "s", Game.Get<tk2dTextMesh>("timetext").text);
+
+		// On the ground, throttle after reverse drives forward again, and a touchdown faster than
+		// flySpeedMax does not steer the front wheels against the joystick.
+		Game.Load("Loading");
+		p = Game.Plane;
+		Game.Play("touch 1 700 100\ntouch 1 700 60\nwait 1\ntouch 1 700 140\nwait 2\nlift 1");
+		Assert.True(p.rigidbody.velocity.z > 0);
+		Game.Play("touch 2 80 48\ntouch 2 30 48\nwait 0.5");
+		p.transform.position += Vector3.up;
+		p.rigidbody.velocity = new Vector3(0, -25, 60);
+		Game.Play("wait 0.1");
+		Assert.True(p.fw1.steerAngle <= 0);
 	}
 
 	[Fact]

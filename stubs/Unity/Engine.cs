@@ -332,7 +332,9 @@ namespace UnityEngine
 		public WWW(string url)
 		{
 			this.url = url;
-			task = new HttpClient().GetByteArrayAsync(url);
+			// As in Unity, a malformed URL is an error of the request, not an exception.
+			try { task = new HttpClient().GetByteArrayAsync(url); }
+			catch (InvalidOperationException e) { task = Task.FromException<byte[]>(e); }
 		}
 		bool waited;
 		public bool isDone { get { return task.IsCompleted; } }
