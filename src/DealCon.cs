@@ -7,7 +7,6 @@ public class DealCon : MonoBehaviour {
 	public float oldscale;
 
 	void Start () {
-	    Scale ss = (Scale)gameObject.GetComponent("Scale");
 	}
 
 	void OnParticleCollision(GameObject other) {

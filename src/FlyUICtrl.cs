@@ -170,7 +170,6 @@ public class FlyUICtrl : MonoBehaviour {
 			// Only the touch whose fingerId matches the stick moves it, so other fingers can press
 			// buttons meanwhile.
 			if(ctrlBar.finID!=-1){
-				bool ismatchbar = false;
 				for(int i=0;i<Input.touchCount;i++){
 					Touch finger = Input.GetTouch(i);
 					if(finger.fingerId == ctrlBar.finID ){

@@ -49,9 +49,9 @@ public class houseadnew : UIButtonColor
 			yield break;
 		}
 
-		bannerurl = arr[1].ToString();
+		bannerurl = arr[1];
 	
-		www = new WWW(arr[2].ToString());
+		www = new WWW(arr[2]);
 		// LoadImageIntoTexture replaces the 300x250 placeholder with the downloaded image's size.
 		// Each new banner reuses the first one's texture.
 		if(bannerimg == null){
@@ -61,11 +61,8 @@ public class houseadnew : UIButtonColor
 		www.LoadImageIntoTexture(bannerimg);
 
 		print("start "+Screen.width );
-		float ratioscale = 1;
 		newObjectWidth = bwidth;
 		newObjectHeight = bheight;
-		
-		Vector3 scale = new Vector3((float)(Screen.width/800), (float)(Screen.height/600) , 1);
 	
 		loadedinfo = true;
 		print("loadbanner");

@@ -502,8 +502,6 @@ public partial class plane : MonoBehaviour {
 			}
 			
 			
-			Vector3 bodyAngle = body.transform.localRotation.eulerAngles;
-			Vector3 v3 = new Vector3(0,0,0);
 			
 			//plane body 
 			if(dirVector.x == 0){
