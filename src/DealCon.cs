@@ -35,7 +35,7 @@ public class DealCon : MonoBehaviour {
 		if (collision.gameObject.layer == 0)
 		{
 
-			GameObject.Find ("GamePlane").GetComponent<plane>().DestoryPlane();
+			GameObject.Find ("GamePlane").GetComponent<plane>().DestroyPlane();
 		}
         
 	}

@@ -89,7 +89,7 @@ public class FlyUICtrl : MonoBehaviour {
 	void Update () {
 		if(!GameData.isStop){
 			BarCtrlDeal();
-			RaDarUpDate();
+			RadarUpdate();
 			TimeCtrl();
 			if(gamePlane.isgfing){
 				gamePlane.gf-=Time.deltaTime;
@@ -137,7 +137,7 @@ public class FlyUICtrl : MonoBehaviour {
 				iTween.Hash("y",-482.3f,"time",1,"islocal",true));
 		}
 	}
-	void RaDarUpDate(){
+	void RadarUpdate(){
 		Vector3 rotation = new Vector3(0,0,0);
 		// The radar turns about screen Z by the plane's heading.
 		rotation.z = gamePlane.gameObject.transform.eulerAngles.y;
@@ -230,10 +230,10 @@ public class FlyUICtrl : MonoBehaviour {
 	/// <summary>
 	/// t becomes the arrow's local y as given, with no scaling or clamping.
 	/// </summary>
-	public void Setheight(float t){
-		Vector3 post = heightarrow.localPosition;
-		post.y = t;
-		heightarrow.localPosition = post;
+	public void SetHeight(float t){
+		Vector3 pos = heightarrow.localPosition;
+		pos.y = t;
+		heightarrow.localPosition = pos;
 	}
 	/// <summary>
 	/// A press snaps the stick to its vertical rest, keeping x, before dragging starts.

@@ -83,7 +83,7 @@ public class GameHelp : MonoBehaviour {
 	/// Picks the page whose world x is nearest 0 and makes it current; with no pages, nothing moves
 	/// and current is unchanged.
 	/// </summary>
-	void ActiveNeastPage(){
+	void ActivateNearestPage(){
 		GameObject active = null;
 		int i = 0;
 		
@@ -137,7 +137,7 @@ public class GameHelp : MonoBehaviour {
 			isTouch = false;
 			isMoving = false;
 			delayTime = 0.2f;
-			ActiveNeastPage();
+			ActivateNearestPage();
 		}
 		
 		Debug.Log(current);

@@ -77,9 +77,9 @@ public class GameMissonTarget : MonoBehaviour {
             // The readout is scaled so it stays continuous at 200: 0.5 per unit below (200 shows
             // 100), 0.1 per unit above (300 shows 110).
             if (height < 200) {
-                GameObject.Find("a_FlyUICamera").GetComponent<FlyUICtrl>().Setheight(0.5f * height);
+                GameObject.Find("a_FlyUICamera").GetComponent<FlyUICtrl>().SetHeight(0.5f * height);
             } else {
-                GameObject.Find("a_FlyUICamera").GetComponent<FlyUICtrl>().Setheight(100 + ((height - 200) * 0.1f));
+                GameObject.Find("a_FlyUICamera").GetComponent<FlyUICtrl>().SetHeight(100 + ((height - 200) * 0.1f));
             }
         }
         if (targetName == "FlyPoint" && isNow) {

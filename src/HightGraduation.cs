@@ -26,7 +26,7 @@ public class HightGraduation : MonoBehaviour {
     public float upMax = 137f;
     public float downMax = -109f;
 
-    ArrayList numers = new ArrayList();
+    ArrayList numbers = new ArrayList();
 
     Vector3 targetPoint;
 	// Use this for initialization

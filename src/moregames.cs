@@ -5,10 +5,10 @@ public class moregames : MonoBehaviour {
 	public tk2dButton button;
 	// Use this for initialization
 	void Start () {
-		button.ButtonPressedEvent += moregamesg;
+		button.ButtonPressedEvent += OnMoreGames;
 	}
 
-	void moregamesg(tk2dButton evt){
+	void OnMoreGames(tk2dButton evt){
 		
 		Debug.Log("moregames!!!");
 		// If opening the market link throws, the web store page is opened instead.

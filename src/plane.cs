@@ -162,10 +162,10 @@ public partial class plane : MonoBehaviour {
 			hitBoxList[i].collider.isTrigger = true;
 		}
 		
-		// The crash fire effect is found by the name "frieingEffect", which must match the name
+		// The crash fire effect is found by the name "firingEffect", which must match the name
 		// given where it is spawned.
-		if(GameObject.Find("frieingEffect")){
-			DestroyObject(GameObject.Find("frieingEffect"));
+		if(GameObject.Find("firingEffect")){
+			DestroyObject(GameObject.Find("firingEffect"));
 		}
 		
 		fallSpeed = 0;
@@ -487,7 +487,7 @@ public partial class plane : MonoBehaviour {
 			if(isHit){
 					
 				GameObject temp2 = (GameObject)Instantiate(fireEffect);
-				temp2.name = "frieingEffect";
+				temp2.name = "firingEffect";
 				temp2.transform.position = temp;
 				temp2.transform.parent = this.transform;
 				state = "destroying";
@@ -554,7 +554,7 @@ public partial class plane : MonoBehaviour {
 			rigidbody.constraints = RigidbodyConstraints.None;
 			deatroyTime -= Time.deltaTime;
 			if(deatroyTime <= 0){
-				DestroyObject(GameObject.Find("frieingEffect"));
+				DestroyObject(GameObject.Find("firingEffect"));
 				SoundEffect.PlayEffect("ps_Explo",1f,1f);
 				planeExpEffect.GetComponent<ParticleSystem>().Play();
 				transform.localScale = new Vector3(0,0,0);
@@ -612,7 +612,7 @@ public partial class plane : MonoBehaviour {
 			if(isHit){
 				
 				GameObject temp2 = (GameObject)Instantiate(fireEffect);
-				temp2.name = "frieingEffect";
+				temp2.name = "firingEffect";
 				temp2.transform.position = temp;
 				temp2.transform.parent = this.transform;
 				state = "destroying";
@@ -643,7 +643,7 @@ public partial class plane : MonoBehaviour {
 		if(fw1.isGrounded || fw2.isGrounded){
 			if(state == "flight"  && startFlyTime <= 0){
 				GameObject temp2 = (GameObject)Instantiate(fireEffect);
-				temp2.name = "frieingEffect";
+				temp2.name = "firingEffect";
 				temp2.transform.parent = this.transform;
 				temp2.transform.localPosition = new Vector3(0,0,0);
 				state = "destroying";
@@ -742,7 +742,7 @@ public partial class plane : MonoBehaviour {
 	/// <summary>
 	/// Needs at least one hit box. Sets a shorter 0.5 s countdown.
 	/// </summary>
-	public void DestoryPlane(){
+	public void DestroyPlane(){
 		hitBoxList[0].ishit = true;
 		deatroyTime = 0.5f;
 	}

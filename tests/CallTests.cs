@@ -33,15 +33,15 @@ public class CallTests
 		Game.Load("Loading");
 		Game.Play("wait 0.1\ntap viewButton\nwait 0.1");
 		plane p = Game.Plane;
-		p.DestoryPlane();
+		p.DestroyPlane();
 		Game.Play("wait 0.2");
-		Assert.NotNull(GameObject.Find("frieingEffect"));
+		Assert.NotNull(GameObject.Find("firingEffect"));
 		Assert.NotEqual(p.transform, p.ThirdCamera.transform.parent);
 		p.Reset();
 		Assert.Equal(new Vector3(0, 2, 0), p.transform.position);
 		Assert.Equal("landing", p.state);
 		Assert.All(p.hitBoxList, box => Assert.True(box.collider.isTrigger && !box.ishit));
-		Assert.Null(GameObject.Find("frieingEffect"));
+		Assert.Null(GameObject.Find("firingEffect"));
 		Assert.Equal(p.transform, p.ThirdCamera.transform.parent);
 		Assert.False(p.ThirdCamera.GetComponent<ThirdCameraCtrl>().isfrist);
 
@@ -93,7 +93,7 @@ public class CallTests
 		File.WriteAllText(Game.Prefs, "GameSound=False\n");
 		Game.Load("Loading");
 		Game.Play(Game.TakeOff);
-		Game.Plane.DestoryPlane();
+		Game.Plane.DestroyPlane();
 		Game.Play("wait 2");
 		Assert.Contains("AudioSource.Play music", Game.log.ToString());
 		Assert.DoesNotContain("AudioSource.Play fly", Game.log.ToString());

@@ -173,7 +173,7 @@ public class FlightTests
 		Game.Play("tap viewButton\ntap planeResetButton\nwait 0.6\ntap menuButton");
 		Assert.False(view.isfrist);
 		Assert.Equal(30, p.transform.eulerAngles.z, 1);
-		p.DestoryPlane();
+		p.DestroyPlane();
 		Game.Play("wait 0.1\ntap viewButton");
 		Assert.Equal("destroying", p.state);
 		Assert.False(view.isfrist);
