@@ -17,10 +17,10 @@ public class GameHelp : MonoBehaviour {
 	public bool isMoving = false;
 	public Camera camre;
 	void Start () {
-		leftButton.ButtonPressedEvent += new tk2dButton.ButtonHandlerDelegate(OnLeft);
-		rightButton.ButtonPressedEvent += new tk2dButton.ButtonHandlerDelegate(OnRight);
-		backButton.ButtonPressedEvent += new tk2dButton.ButtonHandlerDelegate(OnBack);
-		playButton.ButtonPressedEvent += new tk2dButton.ButtonHandlerDelegate(OnPlay);
+		leftButton.ButtonPressedEvent += OnLeft;
+		rightButton.ButtonPressedEvent += OnRight;
+		backButton.ButtonPressedEvent += OnBack;
+		playButton.ButtonPressedEvent += OnPlay;
 		camre = GameObject.Find("MainPageCtrl").camera;
 	}
 	void OnPlay(tk2dButton evt){
